@@ -38,7 +38,7 @@ namespace Belnolia.Client.Controls
             }
             if (VisibilityBinding != null)
             {
-                if (System.Windows.Data.BindingOperations.GetBinding(element, System.Windows.UIElement.IsVisibleProperty) == null)
+                if (System.Windows.Data.BindingOperations.GetBinding(element, System.Windows.UIElement.VisibilityProperty) == null)
                 {
                     System.Windows.Data.BindingOperations.SetBinding(element, System.Windows.UIElement.VisibilityProperty, VisibilityBinding);
                 }
